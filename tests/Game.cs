@@ -1,0 +1,68 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+
+/// <summary>Runs the example as its own process with a data folder, types commands, and reads what it prints and writes.</summary>
+public class Game
+{
+    public readonly string Data = Path.Combine(Path.GetTempPath(), "dominoes-test-" + Guid.NewGuid().ToString("N"));
+
+    /// <summary>From a new data folder: the first game's tutorial skipped, back in the menu on the free game type panel.</summary>
+    public static readonly string[] TutorialSkipped =
+        { "look FreeMode", "click", "look NewGame", "click", "wait 0.2", "look Skip", "click", "look YesSkip", "click", "wait 0.2" };
+
+    public static readonly string[] NewFreeGame = { "look NewGame", "click", "wait 0.2" };
+
+    public static string[] Commands(params IEnumerable<string>[] parts) { return parts.SelectMany(p => p).ToArray(); }
+
+    /// <summary>Types the commands, then quit; returns what was printed. Fails on anything written to standard error.</summary>
+    public string Run(params string[] commands)
+    {
+        var start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "example.dll") + "\" \"" + Data + "\"")
+        {
+            RedirectStandardInput = true,
+            RedirectStandardOutput = true,
+            RedirectStandardError = true,
+        };
+        using (Process p = Process.Start(start))
+        {
+            var error = p.StandardError.ReadToEndAsync();
+            foreach (string c in commands) p.StandardInput.WriteLine(c);
+            p.StandardInput.WriteLine("quit");
+            p.StandardInput.Close();
+            string output = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            if (error.Result.Length > 0) throw new Exception("standard error: " + error.Result);
+            return output;
+        }
+    }
+
+    /// <summary>The screens that show printed, in order.</summary>
+    public static string[] Screens(string output)
+    {
+        return output.Split("scene ", StringSplitOptions.RemoveEmptyEntries).Select(s => "scene " + s).ToArray();
+    }
+
+    /// <summary>The screen's line for the named object, or null.</summary>
+    public static string Line(string screen, string name)
+    {
+        return screen.Split('\n').FirstOrDefault(l => l.StartsWith(name + " ["));
+    }
+
+    public static string[] Lines(string screen, string name)
+    {
+        return screen.Split('\n').Where(l => l.StartsWith(name + " [")).ToArray();
+    }
+
+    public string Log { get { return File.ReadAllText(Path.Combine(Data, "Player.log")); } }
+
+    public string Pref(string key)
+    {
+        string line = File.ReadAllLines(Path.Combine(Data, "PlayerPrefs.txt")).FirstOrDefault(l => l.StartsWith(key + "="));
+        return line == null ? null : line.Substring(key.Length + 1);
+    }
+
+    public string File_(string relative) { return Path.Combine(Data, relative); }
+}
