@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Start, Update and LateUpdate are empty, so this component does nothing at runtime.
+/// The back button (Escape) opens the exit pop-up of the menu manager on the same object; Start
+/// and LateUpdate are empty.
 /// </summary>
 public class QuitEventListener : MonoBehaviour 
 {
@@ -14,7 +15,8 @@ public class QuitEventListener : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-
+		if (Input.GetKeyDown(KeyCode.Escape))
+			SendMessage("displayExitConfirmation");
 	}
 
 	void LateUpdate()

@@ -155,9 +155,10 @@ public class UiManager : MonoBehaviour
             case UIEliments.NoSkip:
                 NoSkip();
                 break;
-            // Quitting is not performed here, and the exit panels stay open.
+            // Quits the app; the exit panels stay open until it closes.
             case UIEliments.ExitYes:
                 Debug.Log("Application.Quit will work in App only.");
+                Application.Quit();
                 break;
             case UIEliments.ExitNo:
                 dontExit();
