@@ -65,4 +65,15 @@ public class Game
     }
 
     public string File_(string relative) { return Path.Combine(Data, relative); }
+
+    /// <summary>Writes FreeData_n.xml holding the given dominoes, and a thumbnail whose header gives its size as n x n.</summary>
+    public void SavedLayout(int n, params string[] dominoes)
+    {
+        Directory.CreateDirectory(File_("DominoFreeData"));
+        Directory.CreateDirectory(File_("Thumbnails"));
+        File.WriteAllText(File_("DominoFreeData/FreeData_" + n + ".xml"),
+            "<DominoData><Dominos>" + string.Concat(dominoes.Select(d => "<Domino>" + d + "</Domino>")) + "</Dominos></DominoData>");
+        var png = new byte[] { 137, 80, 78, 71, 13, 10, 26, 10, 0, 0, 0, 13, 73, 72, 68, 82, 0, 0, 0, (byte)n, 0, 0, 0, (byte)n, 8, 2, 0, 0, 0 };
+        File.WriteAllBytes(File_("Thumbnails/FreeData_" + n + ".png"), png);
+    }
 }

@@ -4,17 +4,6 @@ using Xunit;
 
 public class MenuTests
 {
-    /// <summary>Writes FreeData_n.xml holding the given dominoes, and a thumbnail whose header gives its size as n x n.</summary>
-    static void SavedLayout(Game game, int n, params string[] dominoes)
-    {
-        Directory.CreateDirectory(game.File_("DominoFreeData"));
-        Directory.CreateDirectory(game.File_("Thumbnails"));
-        File.WriteAllText(game.File_("DominoFreeData/FreeData_" + n + ".xml"),
-            "<DominoData><Dominos>" + string.Concat(dominoes.Select(d => "<Domino>" + d + "</Domino>")) + "</Dominos></DominoData>");
-        var png = new byte[] { 137, 80, 78, 71, 13, 10, 26, 10, 0, 0, 0, 13, 73, 72, 68, 82, 0, 0, 0, (byte)n, 0, 0, 0, (byte)n, 8, 2, 0, 0, 0 };
-        File.WriteAllBytes(game.File_("Thumbnails/FreeData_" + n + ".png"), png);
-    }
-
     static readonly string[] SavedLayouts = { "look FreeMode", "click", "look SaveGame", "click" };
 
     [Fact]
@@ -74,7 +63,7 @@ public class MenuTests
     public void SavedLayoutsAreListedInNumberOrderEightASlide()
     {
         var game = new Game();
-        for (int n = 1; n <= 10; n++) SavedLayout(game, n);
+        for (int n = 1; n <= 10; n++) game.SavedLayout(n);
         string[] screens = Game.Screens(game.Run(Game.Commands(SavedLayouts, new[] { "show", "look Next", "click", "show",
             "look Previous", "click", "show", "look BackFromFreeModeSelection", "click", "show" })));
         Assert.Contains("\"1/2\"", Game.Line(screens[0], "SlideText"));
@@ -95,7 +84,7 @@ public class MenuTests
     {
         var game = new Game();
         game.Run(Game.TutorialSkipped);
-        SavedLayout(game, 1, "<Id>0</Id><position><x>2</x><y>0.51</y><z>1</z></position><rotation><x>0</x><y>30</y><z>0</z></rotation><prefabTypes>4</prefabTypes>");
+        game.SavedLayout(1, "<Id>0</Id><position><x>2</x><y>0.51</y><z>1</z></position><rotation><x>0</x><y>30</y><z>0</z></rotation><prefabTypes>4</prefabTypes>");
         string screen = game.Run(Game.Commands(SavedLayouts, new[] { "look Slot1", "click", "wait 0.2", "show" }));
         Assert.StartsWith("scene 2", screen);
         Assert.Contains("(2.00, 0.51, 1.00)", Game.Line(screen, "Domino4(Clone)"));
@@ -105,7 +94,7 @@ public class MenuTests
     public void SelectedLayoutsAreDeletedWithTheirThumbnails()
     {
         var game = new Game();
-        for (int n = 1; n <= 9; n++) SavedLayout(game, n);
+        for (int n = 1; n <= 9; n++) game.SavedLayout(n);
         string[] screens = Game.Screens(game.Run(Game.Commands(SavedLayouts, new[] { "look Select", "click", "look Slot1", "click",
             "look Next", "click", "look Slot1", "click", "look Previous", "click", "show", "look Delete", "click", "show",
             "look NoBtn", "click", "show", "look Delete", "click", "look YesBtn", "click", "show" })));
@@ -125,7 +114,7 @@ public class MenuTests
     public void DeletingWithNothingSelectedOrTheLastLayout()
     {
         var game = new Game();
-        SavedLayout(game, 1);
+        game.SavedLayout(1);
         string[] screens = Game.Screens(game.Run(Game.Commands(SavedLayouts, new[] { "look Select", "click", "look Delete", "click", "show",
             "look DeleteOK", "click", "look Slot1", "click", "look Cancel", "click", "show",
             "look Select", "click", "look Slot1", "click", "look Delete", "click", "look YesBtn", "click", "show" })));
