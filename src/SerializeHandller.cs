@@ -55,10 +55,10 @@ public class SerializeHandller : MonoBehaviour {
             else {
             
                 // Here _name holds a full path, not a "/name" suffix, which is why line 76 uses it
-                // as is. For example, "C:\d\FreeData_3.xml" gives the thumbnail name
-                // "/FreeData_3.png".
+                // as is. For example, "C:\d\FreeData_3.xml" or "/d/FreeData_3.xml" gives the
+                // thumbnail name "/FreeData_3.png".
                 _name = GD._FreeModeSLoadPath;
-                var x= _name.Split('\\');
+                var x= _name.Split('\\', '/');
                 _thumbnailName = "/"+x[x.Length-1].Replace(".xml", ".png");
             
             }
