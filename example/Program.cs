@@ -162,7 +162,7 @@ public static class Program
                 out_.Append(" colour " + sprite.color + (sprite.sprite == null ? "" : " sprite " + sprite.sprite.name));
             else if (material != null) out_.Append(" colour " + material.color + " material " + material.name);
             if (picture) out_.Append(" picture " + material.mainTexture.width + "x" + material.mainTexture.height);
-            if (domino || body != null) out_.Append(" rot " + o.transform.eulerAngles);
+            if (domino || body != null || renderer is MeshRenderer) out_.Append(" rot " + o.transform.eulerAngles);
             if (body != null) out_.Append(" kinematic " + body.isKinematic + " gravity " + body.useGravity + " force " + body.force);
             if (box != null && !box.enabled) out_.Append(" collider off");
             out_.AppendLine();

@@ -7,7 +7,7 @@ using System.Linq;
 /// <summary>Runs the example as its own process with a data folder, types commands, and reads what it prints and writes.</summary>
 public class Game
 {
-    public readonly string Data = Path.Combine(Path.GetTempPath(), "dominoes-test-" + Guid.NewGuid().ToString("N"));
+    public readonly string Data = Path.Combine(AppContext.BaseDirectory, "data", Guid.NewGuid().ToString("N"));
 
     /// <summary>From a new data folder: the first game's tutorial skipped, back in the menu on the free game type panel.</summary>
     public static readonly string[] TutorialSkipped =
