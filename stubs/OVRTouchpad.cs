@@ -3,7 +3,7 @@ using System;
 
 public static class OVRTouchpad
 {
-    public enum TouchEvent { SingleTap, Left, Right, Up, Down }
+    public enum TouchEvent { Left, Right, Up, Down }
 
     public class TouchArgs : EventArgs
     {

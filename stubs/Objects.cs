@@ -128,7 +128,6 @@ namespace UnityEngine
         public void Invoke(string methodName, float time) { Engine.Invoke(this, methodName, time); }
         public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 
         /// <summary>Starts the named method's coroutine, passing the value where the method takes one.</summary>
         public Coroutine StartCoroutine(string methodName, object value)

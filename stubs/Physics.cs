@@ -52,7 +52,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Vector3 point;
-        public float distance;
         public Collider collider;
         public Transform transform { get { return collider == null ? null : collider.transform; } }
     }
@@ -96,7 +95,7 @@ namespace UnityEngine
                 if (Enter(origin, d, min, max, out float t) && t <= best)
                 {
                     best = t;
-                    hitInfo = new RaycastHit { point = origin + d * t, distance = t, collider = box };
+                    hitInfo = new RaycastHit { point = origin + d * t, collider = box };
                 }
             }
             return hitInfo.collider != null;

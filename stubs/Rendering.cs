@@ -25,7 +25,6 @@ namespace UnityEngine
         Material _material;
         bool _ownMaterial;
 
-        public bool enabled = true;
         public int sortingOrder;
 
         /// <summary>The material this renderer shares until its first use through material.</summary>
