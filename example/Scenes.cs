@@ -246,11 +246,10 @@ public static class Scenes
 
         Transform dominoes = Make("DominoHolder", null).transform;
         var prefabs = new GameObject[5];
-        for (int i = 0; i < 5; i++) prefabs[i] = Engine.Prefab(Domino("Domino" + i, null, Vector3.zero, colors[i], true));
-        foreach (GameObject prefab in prefabs)
+        for (int i = 0; i < 5; i++)
         {
-            DominoVo vo = Add<DominoVo>(prefab);
-            vo._prefabsId = System.Array.IndexOf(prefabs, prefab);
+            prefabs[i] = Engine.Prefab(Domino("Domino" + i, null, Vector3.zero, colors[i], true));
+            Add<DominoVo>(prefabs[i])._prefabsId = i;
         }
 
         Transform mirror = Make("UI2", null, false).transform;

@@ -64,6 +64,13 @@ public class Game
         return line == null ? null : line.Substring(key.Length + 1);
     }
 
+    /// <summary>One saved domino, as DominosVo writes it.</summary>
+    public static string SavedDomino(int x, int z, int turn, int kind)
+    {
+        return "<Id>0</Id><position><x>" + x + "</x><y>0.51</y><z>" + z + "</z></position><rotation><x>0</x><y>" + turn
+            + "</y><z>0</z></rotation><prefabTypes>" + kind + "</prefabTypes>";
+    }
+
     public string File_(string relative) { return Path.Combine(Data, relative); }
 
     /// <summary>Writes FreeData_n.xml holding the given dominoes, and a thumbnail whose header gives its size as n x n.</summary>

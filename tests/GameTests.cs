@@ -125,7 +125,7 @@ public class GameTests
     {
         var game = new Game();
         game.Run(Game.TutorialSkipped);
-        game.SavedLayout(1, "<Id>0</Id><position><x>-2</x><y>0.51</y><z>0</z></position><rotation><x>0</x><y>0</y><z>0</z></rotation><prefabTypes>4</prefabTypes>");
+        game.SavedLayout(1, Game.SavedDomino(-2, 0, 0, 4));
         string[] screens = Game.Screens(game.Run("look FreeMode", "click", "look SaveGame", "click", "look Slot1", "click", "wait 0.2",
             "look 0 0 0", "click", "look 2 0 0", "click", "look UndoButton", "click", "show",
             "look ClearButton", "click", "look UndoButton", "click", "look ClearNo", "click", "show", "look UndoButton", "click", "click", "show"));

@@ -84,7 +84,7 @@ public class MenuTests
     {
         var game = new Game();
         game.Run(Game.TutorialSkipped);
-        game.SavedLayout(1, "<Id>0</Id><position><x>2</x><y>0.51</y><z>1</z></position><rotation><x>0</x><y>30</y><z>0</z></rotation><prefabTypes>4</prefabTypes>");
+        game.SavedLayout(1, Game.SavedDomino(2, 1, 30, 4));
         string screen = game.Run(Game.Commands(SavedLayouts, new[] { "look Slot1", "click", "wait 0.2", "show" }));
         Assert.StartsWith("scene 2", screen);
         Assert.Contains("(2.00, 0.51, 1.00)", Game.Line(screen, "Domino4(Clone)"));
