@@ -447,7 +447,7 @@ public class TutsManager : MonoBehaviour
         _customGaze.SetActive(false);
         _playButtonArrow.SetActive(false);
         _actionText.text = "The Tutorial is over.";
-        StartCoroutine("ContineuGame", 2);
+        StartCoroutine("ContineuGame");
 
     }
 

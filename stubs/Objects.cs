@@ -129,12 +129,21 @@ namespace UnityEngine
         public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 
-        /// <summary>Starts the named method's coroutine, passing the value where the method takes one.</summary>
-        public Coroutine StartCoroutine(string methodName, object value)
+        /// <summary>Starts the named method's coroutine, passing the value if one is given. As in the engine, the
+        /// method must take as many parameters as are given; if not, an error is logged and nothing starts.</summary>
+        public Coroutine StartCoroutine(string methodName, object value = null)
         {
             var method = Engine.Method(GetType(), methodName);
-            object[] args = method.GetParameters().Length == 1 ? new[] { value } : null;
-            return StartCoroutine((IEnumerator)method.Invoke(this, args));
+            int given = value == null ? 0 : 1;
+            if (method.GetParameters().Length != given)
+            {
+                string error = "Failed to call function " + methodName + " of class " + GetType().Name + ": called with " + given
+                    + " parameter but the function requires " + method.GetParameters().Length + ".";
+                Debug.Log(error);
+                Console.Error.WriteLine(error);
+                return null;
+            }
+            return StartCoroutine((IEnumerator)method.Invoke(this, given == 0 ? null : new[] { value }));
         }
     }
 
