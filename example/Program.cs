@@ -97,20 +97,15 @@ public static class Program
         Look(box == null ? target.transform.position : target.transform.position + Vector3.Scale(box.center, target.transform.lossyScale));
     }
 
-    /// <summary>Turns the head off everything (to the empty sky) for a frame, then onto the point, so the gaze
-    /// leaves what it was on before it reaches the target.</summary>
+    /// <summary>Turns the head straight onto the point.</summary>
     static void Look(Vector3 point)
     {
         Transform head = Camera();
         if (head == null) { Frames(1); return; }
-        Transform far = head.FindChild("Pointer2");
-        foreach (Vector3 dir in new[] { Vector3.up, point - head.position })
-        {
-            Quaternion look = Quaternion.LookRotation(dir);
-            head.rotation = Quaternion.Euler(look.eulerAngles.x, look.eulerAngles.y, _tilt);
-            far.localPosition = new Vector3(0, 0, 100);
-            Frames(1);
-        }
+        Quaternion look = Quaternion.LookRotation(point - head.position);
+        head.rotation = Quaternion.Euler(look.eulerAngles.x, look.eulerAngles.y, _tilt);
+        head.FindChild("Pointer2").localPosition = new Vector3(0, 0, 100);
+        Frames(1);
     }
 
     static bool Swipe(string way, float seconds)

@@ -30,8 +30,8 @@ public class AudioManager : MonoBehaviour {
 
     public void PlayDominoSound()
     {
-		// Domino clicks follow the music flag rather than the sound flag.
-		if (_isMusicPlay) {
+		// Domino clicks are sound effects, so they follow the sound flag.
+		if (_isSoundPlay) {
 			_audioSource.PlayOneShot(_dominoSound);
 		}
     }
@@ -48,8 +48,8 @@ public class AudioManager : MonoBehaviour {
 
 	void BgSoundOnOff(){
 
-		// Background playback follows the sound flag.
-		if (_isSoundPlay) {
+		// Background playback follows the music flag.
+		if (_isMusicPlay) {
 			_bgAudioSource.Play();
 		}
 	}

@@ -89,10 +89,9 @@ public class CameraMovementManager : MonoBehaviour {
         _tempCamHolder.Rotate(0, 10 * Time.deltaTime * _direction, 0);
         if (_tutManager._Tuts_TiltControls)
         {
-            // This subtracts the current yaw each frame, so it holds a running difference rather
-            // than the total turn; it crosses 40 once the sum of yaws passes it.
-            _rotateValue -= _tempCamHolder.eulerAngles.y;
-            if (Mathf.Abs(_rotateValue) > 40)
+            // The turn is the yaw now less the yaw at the start of this tilt, taken the short way
+            // round so that passing 0 does not count as nearly 360; it must pass 40.
+            if (Mathf.Abs(Mathf.DeltaAngle(_rotateValue, _tempCamHolder.eulerAngles.y)) > 40)
             {
                 _tutManager.TiltOff();
             }
@@ -123,10 +122,8 @@ public class CameraMovementManager : MonoBehaviour {
         }
         if (_tutManager._Tuts_MoveControls)
         {
-            // Like the tilt check, this subtracts the current z every call, so the value is
-            // cumulative and ends the tutorial once it exceeds 5.
-            _posValue -= _cameraHolder.position.z;
-            if (Mathf.Abs(_posValue) > 5)
+            // The move is the z now less the starting z, and ends the move step once it exceeds 5.
+            if (Mathf.Abs(_posValue - _cameraHolder.position.z) > 5)
             {
                 _tutManager.MOveOff();
             }

@@ -590,6 +590,7 @@ public class GamePlayManager : MonoBehaviour {
                 else if (hit.collider.tag == "Domino" && _isDelete)
                 {
                     _isGazeForDelet = true;
+                    _canChangeDeletMode = false;
                     _selectDomino = hit.collider.transform;
                     // The hovered domino's material is saved once, then swapped for the hover
                     // material.
@@ -683,6 +684,7 @@ public class GamePlayManager : MonoBehaviour {
                 else if (hit.collider.tag == "Domino" && _isDelete)
                 {
                     _isGazeForDelet = true;
+                    _canChangeDeletMode = false;
                     _selectDomino = hit.collider.transform;
                     if (!_matAssigned)
                     {

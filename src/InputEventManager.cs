@@ -53,9 +53,12 @@ public class InputEventManager : MonoBehaviour
 
     void Awake()
     {
-        // The touchpad must exist before the handler is attached, and the handler is detached in
-        // OnDisable so a disabled object gets no touch events.
+        // The touchpad must exist before the handler is attached in OnEnable, and the handler is
+        // detached in OnDisable so a disabled object gets no touch events.
         OVRTouchpad.Create();
+    }
+    void OnEnable()
+    {
         OVRTouchpad.TouchHandler += HandleTouchHandler;
     }
     void OnDisable()

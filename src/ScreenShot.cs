@@ -38,6 +38,7 @@ public class ScreenShot : MonoBehaviour
 
         RenderTexture.active = _proxyRenderTexture;
         byte[] bytes = _screenTexture.EncodeToPNG();
+        Destroy(_screenTexture);
         System.IO.File.WriteAllBytes(_filepath, bytes);
         _screenShotCam.enabled = false;
         yield return null;

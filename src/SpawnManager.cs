@@ -131,10 +131,14 @@ public class SpawnManager : MonoBehaviour
             if (GD._isMenuActive)
             return;
 
-        // The ray goes from pointer 1 toward pointer 2. A hit on an untagged object clears every
-        // mode, but a tagged hit sets only its own flag and leaves the others as they were.
+        // The ray goes from pointer 1 toward pointer 2. Every hit clears the modes first, so only
+        // the flag of the target now in gaze is set.
         if (Physics.Raycast(_pointer_1.position, _pointer_2.position - _pointer_1.position, out hit))
         {
+            _saveMode = false;
+            _mainMenu = false;
+            _clearMode = false;
+            _colorChange = false;
             if (hit.collider.tag == "Color" && !_isColorinGaze)
             {
                 _colorChange = true;

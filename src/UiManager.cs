@@ -56,12 +56,14 @@ public class UiManager : MonoBehaviour
             AudioListener.pause = true;
             _soundOn = false;
             _SoundButton.sprite = _soundOffSprite;
+            _SoundButton1.sprite = _soundOffSprite;
         }
         else
         {
             AudioListener.pause = false;
             _soundOn = true;
             _SoundButton.sprite = _soundOnSprite;
+            _SoundButton1.sprite = _soundOnSprite;
         }
 
         // The skip button starts hidden and is shown here only in tutorial mode.

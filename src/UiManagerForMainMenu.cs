@@ -323,6 +323,8 @@ public class UiManagerForMainMenu : MonoBehaviour
 					_gameTypeButton.SetActive(true);
 					_freeModeLable.SetActive(true);
 					GD._freeMode = true;
+					fileCount = Directory.GetFiles(Application.persistentDataPath + "/DominoFreeData").Length;
+					ButttonAndIndexSeter(fileCount);
 					break;
 				case 2:
 					_ModeTypeButton.SetActive(false);
@@ -369,7 +371,8 @@ public class UiManagerForMainMenu : MonoBehaviour
 		if(Physics.Raycast(_pointer_1.position, _pointer_2.position - _pointer_1.position, out hit))
 		{
 			// Press and release are read separately. The action fires on release, for whatever
-			// button the ray is on then, not the one recorded on press.
+			// button the ray is on then, not the one recorded on press, and only once the menu is
+			// interactable, a second after it starts.
 			if(hit.collider.tag == "UiButton")
 			{
 				if(Input.GetMouseButtonDown(0))
@@ -378,7 +381,7 @@ public class UiManagerForMainMenu : MonoBehaviour
 					
 				}
 				
-				if(Input.GetMouseButtonUp(0))
+				if(Input.GetMouseButtonUp(0) && _isMenuInteractable)
 				{
 					// Every collider tagged UiButton needs a UiVoMM, otherwise GetComponent
 					// returns null and this line throws.
@@ -604,8 +607,13 @@ public class UiManagerForMainMenu : MonoBehaviour
 			_PreviousBtn.SetActive(false);
 			_nextBtn.SetActive(false);
 		}
+		else
+		{
+			_nextBtn.SetActive(true);
+		}
 
 		//setting the previous button false for the first slide
+		_curruntSlide = 1;
 		_PreviousBtn.SetActive(false);
 
 		//set the ui corresponding to file count
@@ -713,8 +721,8 @@ public class UiManagerForMainMenu : MonoBehaviour
 		{
 			if(!GD._IsNewGame)
 			{
-				// fileCount comes from the last FreeMode or RefreshslideSetter call, not from a
-				// fresh count.
+				// fileCount comes from the last FreeMode, RefreshslideSetter or Start count, not
+				// from a fresh count.
 				if(fileCount == 0)
 				{
 					_gameTypeButton.SetActive(false);
@@ -1322,7 +1330,7 @@ public class UiManagerForMainMenu : MonoBehaviour
 			PlayerPrefs.SetInt("Music",1);
 			_musicCheckMarck.SetActive(false);
 		}
-		// This runs after the toggle, so the click sounds only when music ends up on.
+		// The click follows the sound flag, which this toggle leaves as it is.
 		playSound();
 	}
 
@@ -1345,7 +1353,7 @@ public class UiManagerForMainMenu : MonoBehaviour
 			PlayerPrefs.SetInt("Sound",1);
 			_soundCheckMark.SetActive(false);
 		}
-		// The click depends on the music flag, not on the sound flag just changed.
+		// This runs after the toggle, so the click sounds only when sound ends up on.
 		playSound();
 	}
 
@@ -1356,8 +1364,8 @@ public class UiManagerForMainMenu : MonoBehaviour
 	/// </summary>
 	void playSound()
 	{
-		// Plays the button click only while _isMusicPlay is true.
-		if(_isMusicPlay)
+		// Plays the button click only while _isSoundPlay is true.
+		if(_isSoundPlay)
 		{
 			_uiAudioManager.PlayButtonSoundSound();
 		}

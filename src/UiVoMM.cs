@@ -10,6 +10,7 @@ public class UiVoMM : MonoBehaviour {
     public string FileName;
     private TextMesh _label;
     private Renderer _thumbnail;
+    private Texture2D _texture;
 
     public void UpdateUI(int _patternIndex, string _fileName) {
 
@@ -27,9 +28,13 @@ public class UiVoMM : MonoBehaviour {
             _thumbnail = transform.FindChild("ThumbNail").GetComponent<Renderer>();
 
         }
-        // LoadImage resizes the texture to the PNG's own size. File.ReadAllBytes throws if the
-        // thumbnail is missing.
-        Texture2D _texture = new Texture2D(512, 384);
+        // The texture is made on the first call and refilled on later ones. LoadImage resizes it
+        // to the PNG's own size. File.ReadAllBytes throws if the thumbnail is missing.
+        if (_texture == null) {
+
+            _texture = new Texture2D(512, 384);
+
+        }
         _texture.LoadImage(File.ReadAllBytes(GD.GetImagePath(_fileName)));
         _thumbnail.material.SetTexture("_MainTex", _texture);
     }

@@ -164,6 +164,8 @@ namespace UnityEngine
         public static float Clamp01(float value) { return Clamp(value, 0, 1); }
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
         public static int FloorToInt(float f) { return (int)Math.Floor(f); }
+        /// <summary>The shortest signed turn in degrees from current to target, between -180 and 180.</summary>
+        public static float DeltaAngle(float current, float target) { return ((target - current) % 360 + 540) % 360 - 180; }
     }
 
     public static class Random

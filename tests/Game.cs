@@ -11,13 +11,14 @@ public class Game
 
     /// <summary>From a new data folder: the first game's tutorial skipped, back in the menu on the free game type panel.</summary>
     public static readonly string[] TutorialSkipped =
-        { "look FreeMode", "click", "look NewGame", "click", "wait 0.2", "look Skip", "click", "look YesSkip", "click", "wait 0.2" };
+        { "look FreeMode", "click", "look NewGame", "click", "wait 0.2", "look Skip", "click", "look YesSkip", "click", "wait 1.2" };
 
     public static readonly string[] NewFreeGame = { "look NewGame", "click", "wait 0.2" };
 
     public static string[] Commands(params IEnumerable<string>[] parts) { return parts.SelectMany(p => p).ToArray(); }
 
-    /// <summary>Types the commands, then quit; returns what was printed. Fails on anything written to standard error.</summary>
+    /// <summary>Waits the second the menu takes before it answers clicks, types the commands, then quit; returns what was
+    /// printed. Fails on anything written to standard error.</summary>
     public string Run(params string[] commands)
     {
         var start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "example.dll") + "\" \"" + Data + "\"")
@@ -29,6 +30,7 @@ public class Game
         using (Process p = Process.Start(start))
         {
             var error = p.StandardError.ReadToEndAsync();
+            p.StandardInput.WriteLine("wait 1");
             foreach (string c in commands) p.StandardInput.WriteLine(c);
             p.StandardInput.WriteLine("quit");
             p.StandardInput.Close();

@@ -121,6 +121,18 @@ public class GameTests
     }
 
     [Fact]
+    public void AClickActsOnWhatIsInGazeNotOnWhatWasBefore()
+    {
+        var game = new Game();
+        string[] screens = Game.Screens(game.Run(In(FreeGame, "look 0 0 0", "click", "look 2 0 0", "click", "look ClearButton", "look SaveButton", "click", "show",
+            "look DeleteButton", "click", "look Domino0(Clone)", "click", "show")));
+        Assert.Null(Game.Line(screens[0], "ClearYes"));
+        Assert.True(File.Exists(game.File_("DominoFreeData/FreeData_2.xml")));
+        Assert.Null(Game.Line(screens[1], "Domino0(Clone)"));
+        Assert.Contains("\"Delete Mode\"", Game.Line(screens[1], "ModeText"));
+    }
+
+    [Fact]
     public void UndoRemovesThePlacedDominoesLastFirstButNotLoadedOnesNorUnderAPopUp()
     {
         var game = new Game();
@@ -154,7 +166,7 @@ public class GameTests
     {
         var game = new Game();
         string[] screens = Game.Screens(game.Run(In(FreeGame, "look SoundButton", "click", "look 0 0 0", "click", "show",
-            "look MainMenuButton", "click", "look SaveNo", "click", "wait 0.2", "look FreeMode", "click", "look NewGame", "click", "wait 0.2", "show",
+            "look MainMenuButton", "click", "look SaveNo", "click", "wait 1.2", "look FreeMode", "click", "look NewGame", "click", "wait 0.2", "show",
             "look SoundButton", "click", "show")));
         Assert.Contains("sound paused", screens[0].Split('\n')[0]);
         Assert.Contains("sprite sound off", Game.Line(screens[0], "SoundButtonIcon"));
@@ -172,7 +184,7 @@ public class GameTests
         var game = new Game();
         string[] screens = Game.Screens(game.Run(In(FreeGame, "look MainMenuButton", "click", "show", "look MainMenuNo", "click", "show",
             "look 0 0 0", "click", "look MainMenuButton", "click", "show", "look SaveCancel", "click", "show",
-            "look MainMenuButton", "click", "look SaveNo", "click", "wait 0.2", "show",
+            "look MainMenuButton", "click", "look SaveNo", "click", "wait 1.2", "show",
             "look FreeMode", "click", "look NewGame", "click", "wait 0.2", "look MainMenuButton", "click", "look MainMenuYes", "click", "wait 0.2", "show")));
         Assert.NotNull(Game.Line(screens[0], "MainMenuYes"));
         Assert.Null(Game.Line(screens[1], "MainMenuYes"));

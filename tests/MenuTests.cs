@@ -65,7 +65,8 @@ public class MenuTests
         var game = new Game();
         for (int n = 1; n <= 10; n++) game.SavedLayout(n);
         string[] screens = Game.Screens(game.Run(Game.Commands(SavedLayouts, new[] { "show", "look Next", "click", "show",
-            "look Previous", "click", "show", "look BackFromFreeModeSelection", "click", "show" })));
+            "look Previous", "click", "show", "look BackFromFreeModeSelection", "click", "show", "look SaveGame", "click", "look Next", "click",
+            "look BackFromFreeModeSelection", "click", "look Back", "click", "look FreeMode", "click", "look SaveGame", "click", "show" })));
         Assert.Contains("\"1/2\"", Game.Line(screens[0], "SlideText"));
         Assert.Contains("\"Pattern_8\"", Game.Lines(screens[0], "New Text")[7]);
         Assert.Contains("picture 1x1", Game.Lines(screens[0], "ThumbNail")[0]);
@@ -77,6 +78,9 @@ public class MenuTests
         Assert.Contains("\"1/2\"", Game.Line(screens[2], "SlideText"));
         Assert.NotNull(Game.Line(screens[2], "Slot8"));
         Assert.NotNull(Game.Line(screens[3], "NewGame"));
+        Assert.Contains("\"1/2\"", Game.Line(screens[4], "SlideText"));
+        Assert.NotNull(Game.Line(screens[4], "Next"));
+        Assert.NotNull(Game.Line(screens[4], "Slot8"));
     }
 
     [Fact]
@@ -136,11 +140,17 @@ public class MenuTests
         Assert.NotNull(Game.Line(screen, "MusicCheckMark"));
         Assert.Equal("1", game.Pref("Sound"));
         Assert.Equal("0", game.Pref("Music"));
-        Assert.Equal(3, game.Log.Split('\n').Count(l => l == "Audio: UIAudio plays button"));
+        Assert.Equal(2, game.Log.Split('\n').Count(l => l == "Audio: UIAudio plays button"));
 
         screen = game.Run("show");
         Assert.Null(Game.Line(screen, "SoundCheckMark"));
         Assert.NotNull(Game.Line(screen, "MusicCheckMark"));
+
+        var played = new Game();
+        played.Run(Game.Commands(Game.TutorialSkipped, new[] { "look Back", "click", "look Sound", "click", "look FreeMode", "click" }, Game.NewFreeGame, new[] { "look 0 0 0", "click" }));
+        string inGame = played.Log.Substring(played.Log.LastIndexOf("Loaded scene 2"));
+        Assert.Contains("Audio: BackgroundMusic plays background", inGame);
+        Assert.DoesNotContain("plays domino", inGame);
     }
 
     [Fact]
@@ -154,6 +164,16 @@ public class MenuTests
         Assert.NotNull(Game.Line(screens[1], "FreeMode"));
         Assert.Equal("0", game.Pref("TutorActive"));
         Assert.Equal("0", game.Pref("Tutor"));
+    }
+
+    [Fact]
+    public void AFirstFreeGameReturnsToTheFreePanelWhoseSavedGameListsTheLayouts()
+    {
+        var game = new Game();
+        game.SavedLayout(1);
+        string screen = game.Run(Game.Commands(Game.TutorialSkipped, new[] { "look SaveGame", "click", "show" }));
+        Assert.Contains("\"Pattern_1\"", Game.Line(screen, "New Text"));
+        Assert.Null(Game.Line(screen, "Ok"));
     }
 
     [Fact]

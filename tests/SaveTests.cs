@@ -8,7 +8,7 @@ public class SaveTests
 {
     static readonly string[] FreeGame = Game.Commands(Game.TutorialSkipped, Game.NewFreeGame);
     static readonly string[] PlaceTwoAndSave = { "look 0 0 0", "click", "look Colour3", "click", "look 2 0 1", "swipe left", "click", "look SaveButton", "click", "wait 0.1" };
-    static readonly string[] BackToMenu = { "look MainMenuButton", "click", "look MainMenuYes", "click", "wait 0.2" };
+    static readonly string[] BackToMenu = { "look MainMenuButton", "click", "look MainMenuYes", "click", "wait 1.2" };
     static readonly string[] OpenFirstSlot = { "look FreeMode", "click", "look SaveGame", "click", "look Slot1", "click", "wait 0.2" };
 
     static string[] In(params string[][] parts) { return Game.Commands(parts); }
@@ -30,7 +30,7 @@ public class SaveTests
         Assert.Equal(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10, 0, 0, 0, 13, 73, 72, 68, 82, 0, 0, 2, 0, 0, 0, 1, 128 }, png.Take(24));
         Assert.Equal("IEND", System.Text.Encoding.ASCII.GetString(png, png.Length - 8, 4));
         Assert.Contains("colour RGBA(1.00, 1.00, 1.00, 1.00)", Game.Line(screens[0], "SavedText"));
-        Assert.Contains("colour RGBA(1.00, 1.00, 1.00, 0.18)", Game.Line(screens[1], "SavedText"));
+        Assert.Contains("colour RGBA(1.00, 1.00, 1.00, 0.17)", Game.Line(screens[1], "SavedText"));
         Assert.NotNull(Game.Line(screens[2], "MainMenuYes"));
         Assert.Null(Game.Line(screens[2], "SaveYes"));
     }

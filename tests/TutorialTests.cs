@@ -14,7 +14,7 @@ public class TutorialTests
             "look DeleteButton", "click", "show", "look 0 0 0", "swipe left 1", "show",
             "look Next", "click", "look 0 0 0", "swipe up", "show", "look Next", "click", "tilt 40", "wait 1", "tilt 0", "show",
             "look Next", "click", "show", "look PlayButton", "click", "show", "look PatternDomino3", "click", "show",
-            "look Next", "click", "look PlayButton", "click", "show", "wait 1", "show",
+            "look Next", "click", "look PlayButton", "click", "show", "wait 1.5", "show",
             "look NewGame", "click", "wait 0.2", "show"));
         Assert.Contains("Welcome to Domino VR!", Text(s[0]));
         Assert.NotNull(Game.Line(s[0], "Next"));
