@@ -157,13 +157,6 @@ public class SpawnManager : MonoBehaviour
             {
                 _mainMenu = true;
             }
-            else
-            {
-                _saveMode = false;
-                _mainMenu = false;
-                _clearMode = false;
-                _colorChange = false;
-            }
 
         }
         else
