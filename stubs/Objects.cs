@@ -134,13 +134,11 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName, object value = null)
         {
             var method = Engine.Method(GetType(), methodName);
-            int given = value == null ? 0 : 1;
-            if (method.GetParameters().Length != given)
+            int given = value == null ? 0 : 1, needed = method.GetParameters().Length;
+            if (needed != given)
             {
-                string error = "Failed to call function " + methodName + " of class " + GetType().Name + ": called with " + given
-                    + " parameter but the function requires " + method.GetParameters().Length + ".";
-                Debug.Log(error);
-                Console.Error.WriteLine(error);
+                Engine.Error("Failed to call function " + methodName + " of class " + GetType().Name + ": called with " + given
+                    + " parameter but the function requires " + needed + ".");
                 return null;
             }
             return StartCoroutine((IEnumerator)method.Invoke(this, given == 0 ? null : new[] { value }));
