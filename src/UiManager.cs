@@ -254,8 +254,8 @@ public class UiManager : MonoBehaviour
     void soundonoff()
     {
 
-        // Saving the choice here means Start restores it on the next load. Start pauses
-        // AudioListener, while this only switches the background sound through AudioManager.
+        // Saving the choice here means Start restores it on the next load. Both Start and
+        // AudioManager's BGSoundOn/BGSoundOff set AudioListener.pause, so this switches all sound.
         if (!_soundOn)
         {
             PlayerPrefs.SetInt("sound", 1);
