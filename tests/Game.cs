@@ -15,6 +15,9 @@ public class Game
 
     public static readonly string[] NewFreeGame = { "look NewGame", "click", "wait 0.2" };
 
+    /// <summary>From a new data folder: the tutorial skipped, then a new free game.</summary>
+    public static readonly string[] FreeGame = Commands(TutorialSkipped, NewFreeGame);
+
     public static string[] Commands(params IEnumerable<string>[] parts) { return parts.SelectMany(p => p).ToArray(); }
 
     /// <summary>Waits the second the menu takes before it answers clicks, types the commands, then quit; returns what was
@@ -50,7 +53,7 @@ public class Game
     /// <summary>The screen's line for the named object, or null.</summary>
     public static string Line(string screen, string name)
     {
-        return screen.Split('\n').FirstOrDefault(l => l.StartsWith(name + " ["));
+        return Lines(screen, name).FirstOrDefault();
     }
 
     public static string[] Lines(string screen, string name)

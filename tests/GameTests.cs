@@ -4,15 +4,13 @@ using Xunit;
 
 public class GameTests
 {
-    static readonly string[] FreeGame = Game.Commands(Game.TutorialSkipped, Game.NewFreeGame);
-
     static string[] In(string[] start, params string[] commands) { return Game.Commands(start, commands); }
 
     [Fact]
     public void TheBackButtonInTheGameOpensItsExitPopUpAndExitYesQuits()
     {
         var game = new Game();
-        string[] screens = Game.Screens(game.Run(In(FreeGame, "back", "show", "look ExitNo", "click", "show", "back", "look ExitYes", "click", "show")));
+        string[] screens = Game.Screens(game.Run(In(Game.FreeGame, "back", "show", "look ExitNo", "click", "show", "back", "look ExitYes", "click", "show")));
         Assert.Equal(2, screens.Length);
         Assert.NotNull(Game.Line(screens[0], "ExitYes"));
         Assert.Null(Game.Line(screens[1], "ExitYes"));
@@ -23,7 +21,7 @@ public class GameTests
     public void ClickingTheFloorPlacesADominoOfTheGhostsColourAndTheGhostTakesTheNext()
     {
         var game = new Game();
-        string screen = game.Run(In(FreeGame, "look 1 0 2", "click", "look 3 0 3", "show"));
+        string screen = game.Run(In(Game.FreeGame, "look 1 0 2", "click", "look 3 0 3", "show"));
         Assert.Contains("(1.00, 0.51, 2.00)", Game.Line(screen, "Domino0(Clone)"));
         Assert.Contains("colour RGBA(0.00, 0.00, 1.00, 1.00)", Game.Line(screen, "Ghost"));
         Assert.Contains("Audio: AudioManager plays domino", game.Log);
@@ -33,7 +31,7 @@ public class GameTests
     public void AClickWhereADominoStandsPlacesNothingUntilTheGhostMovesOff()
     {
         var game = new Game();
-        string[] screens = Game.Screens(game.Run(In(FreeGame, "look 0 0 0", "click", "click", "show", "look 2 0 0", "show", "click", "show")));
+        string[] screens = Game.Screens(game.Run(In(Game.FreeGame, "look 0 0 0", "click", "click", "show", "look 2 0 0", "show", "click", "show")));
         Assert.Single(Game.Lines(screens[0], "Domino0(Clone)"));
         Assert.Empty(Game.Lines(screens[0], "Domino1(Clone)"));
         Assert.Contains("material Collide", Game.Line(screens[0], "Ghost"));
@@ -45,7 +43,7 @@ public class GameTests
     public void APaletteBlockColoursTheGhostAndTheNextDomino()
     {
         var game = new Game();
-        string screen = game.Run(In(FreeGame, "look Colour2", "click", "show", "look 0 0 0", "click", "show"));
+        string screen = game.Run(In(Game.FreeGame, "look Colour2", "click", "show", "look 0 0 0", "click", "show"));
         string[] screens = Game.Screens(screen);
         Assert.Contains("colour RGBA(1.00, 1.00, 1.00, 1.00)", Game.Line(screens[0], "Colour2"));
         Assert.Contains("colour RGBA(0.00, 0.00, 0.00, 1.00)", Game.Line(screens[0], "Colour0"));
@@ -57,7 +55,7 @@ public class GameTests
     public void SwipesTurnTheGhostAndTheNextDominoStandsAtThatTurn()
     {
         var game = new Game();
-        string[] screens = Game.Screens(game.Run(In(FreeGame, "look 0 0 0", "swipe left", "click", "show", "look 2 0 0", "swipe right 0.5", "click", "show")));
+        string[] screens = Game.Screens(game.Run(In(Game.FreeGame, "look 0 0 0", "swipe left", "click", "show", "look 2 0 0", "swipe right 0.5", "click", "show")));
         Assert.Contains("rot (0.00, 10.50, 0.00)", Game.Line(screens[0], "Domino0(Clone)"));
         Assert.Contains("rot (0.00, 345.50, 0.00)", Game.Line(screens[1], "Domino1(Clone)"));
     }
@@ -66,7 +64,7 @@ public class GameTests
     public void SwipesUpAndDownMoveTheCameraWithinTheBoundary()
     {
         var game = new Game();
-        string[] screens = Game.Screens(game.Run(In(FreeGame, "look 0 0 4", "swipe up", "show", "swipe up 4", "show", "swipe down", "show")));
+        string[] screens = Game.Screens(game.Run(In(Game.FreeGame, "look 0 0 4", "swipe up", "show", "swipe up 4", "show", "swipe down", "show")));
         Assert.Contains("camera (0.00, 1.70, -3.10)", screens[0]);
         Assert.Contains("camera (0.00, 1.70, 4.00)", screens[1]);
         Assert.Contains("camera (0.00, 1.70, 3.10)", screens[2]);
@@ -76,7 +74,7 @@ public class GameTests
     public void TiltingTheHeadTurnsTheViewWhileHeld()
     {
         var game = new Game();
-        string[] screens = Game.Screens(game.Run(In(FreeGame, "look 0 0 0", "show", "tilt 40", "wait 1", "show", "tilt 0", "show", "wait 1", "show")));
+        string[] screens = Game.Screens(game.Run(In(Game.FreeGame, "look 0 0 0", "show", "tilt 40", "wait 1", "show", "tilt 0", "show", "wait 1", "show")));
         string Camera(string screen) { return screen.Split('\n')[1]; }
         Assert.NotEqual(Camera(screens[0]), Camera(screens[1]));
         Assert.Equal(Camera(screens[2]), Camera(screens[3]));
@@ -87,7 +85,7 @@ public class GameTests
     public void PlayModeSetsTheDominoesGoingAndBuildingModePutsThemBack()
     {
         var game = new Game();
-        string[] screens = Game.Screens(game.Run(In(FreeGame, "look 0 0 0", "swipe left", "click", "look PlayButton", "click", "show",
+        string[] screens = Game.Screens(game.Run(In(Game.FreeGame, "look 0 0 0", "swipe left", "click", "look PlayButton", "click", "show",
             "look Domino0(Clone)", "click", "show", "look PlayButton", "click", "show")));
         Assert.StartsWith("scene 2 time x2", screens[0]);
         Assert.Contains("\"Play Mode\"", Game.Line(screens[0], "ModeText"));
@@ -106,7 +104,7 @@ public class GameTests
     public void DeleteModeRemovesTheDominoInGaze()
     {
         var game = new Game();
-        string[] screens = Game.Screens(game.Run(In(FreeGame, "look 0 0 0", "click", "look 2 0 0", "click", "look DeleteButton", "click", "show",
+        string[] screens = Game.Screens(game.Run(In(Game.FreeGame, "look 0 0 0", "click", "look 2 0 0", "click", "look DeleteButton", "click", "show",
             "look Domino0(Clone)", "show", "click", "show", "look DeleteButton", "click", "show")));
         Assert.Contains("\"Delete Mode\"", Game.Line(screens[0], "ModeText"));
         Assert.Contains("\"Go Back\"", Game.Line(screens[0], "DeleteButtonIcon"));
@@ -124,7 +122,7 @@ public class GameTests
     public void AClickActsOnWhatIsInGazeNotOnWhatWasBefore()
     {
         var game = new Game();
-        string[] screens = Game.Screens(game.Run(In(FreeGame, "look 0 0 0", "click", "look 2 0 0", "click", "look ClearButton", "look SaveButton", "click", "show",
+        string[] screens = Game.Screens(game.Run(In(Game.FreeGame, "look 0 0 0", "click", "look 2 0 0", "click", "look ClearButton", "look SaveButton", "click", "show",
             "look DeleteButton", "click", "look Domino0(Clone)", "click", "show")));
         Assert.Null(Game.Line(screens[0], "ClearYes"));
         Assert.True(File.Exists(game.File_("DominoFreeData/FreeData_2.xml")));
@@ -152,7 +150,7 @@ public class GameTests
     public void ClearAsksThenRemovesEveryDomino()
     {
         var game = new Game();
-        string[] screens = Game.Screens(game.Run(In(FreeGame, "look 0 0 0", "click", "look 2 0 0", "click", "look ClearButton", "click", "show",
+        string[] screens = Game.Screens(game.Run(In(Game.FreeGame, "look 0 0 0", "click", "look 2 0 0", "click", "look ClearButton", "click", "show",
             "look ClearNo", "click", "show", "look ClearButton", "click", "look ClearYes", "click", "show")));
         Assert.NotNull(Game.Line(screens[0], "ClearYes"));
         Assert.Null(Game.Line(screens[1], "ClearYes"));
@@ -165,7 +163,7 @@ public class GameTests
     public void TheSoundButtonPausesAllSoundAndTheChoiceIsKept()
     {
         var game = new Game();
-        string[] screens = Game.Screens(game.Run(In(FreeGame, "look SoundButton", "click", "look 0 0 0", "click", "show",
+        string[] screens = Game.Screens(game.Run(In(Game.FreeGame, "look SoundButton", "click", "look 0 0 0", "click", "show",
             "look MainMenuButton", "click", "look SaveNo", "click", "wait 1.2", "look FreeMode", "click", "look NewGame", "click", "wait 0.2", "show",
             "look SoundButton", "click", "show")));
         Assert.Contains("sound paused", screens[0].Split('\n')[0]);
@@ -182,7 +180,7 @@ public class GameTests
     public void TheMainMenuButtonAsksToSaveOnlyWhenThereAreChanges()
     {
         var game = new Game();
-        string[] screens = Game.Screens(game.Run(In(FreeGame, "look MainMenuButton", "click", "show", "look MainMenuNo", "click", "show",
+        string[] screens = Game.Screens(game.Run(In(Game.FreeGame, "look MainMenuButton", "click", "show", "look MainMenuNo", "click", "show",
             "look 0 0 0", "click", "look MainMenuButton", "click", "show", "look SaveCancel", "click", "show",
             "look MainMenuButton", "click", "look SaveNo", "click", "wait 1.2", "show",
             "look FreeMode", "click", "look NewGame", "click", "wait 0.2", "look MainMenuButton", "click", "look MainMenuYes", "click", "wait 0.2", "show")));

@@ -6,7 +6,6 @@ using Xunit;
 
 public class SaveTests
 {
-    static readonly string[] FreeGame = Game.Commands(Game.TutorialSkipped, Game.NewFreeGame);
     static readonly string[] PlaceTwoAndSave = { "look 0 0 0", "click", "look Colour3", "click", "look 2 0 1", "swipe left", "click", "look SaveButton", "click", "wait 0.1" };
     static readonly string[] BackToMenu = { "look MainMenuButton", "click", "look MainMenuYes", "click", "wait 1.2" };
     static readonly string[] OpenFirstSlot = { "look FreeMode", "click", "look SaveGame", "click", "look Slot1", "click", "wait 0.2" };
@@ -19,7 +18,7 @@ public class SaveTests
     public void SaveWritesTheLayoutAndABlankThumbnail()
     {
         var game = new Game();
-        string[] screens = Game.Screens(game.Run(In(FreeGame, PlaceTwoAndSave, new[] { "show", "wait 3", "show", "look MainMenuButton", "click", "show" })));
+        string[] screens = Game.Screens(game.Run(In(Game.FreeGame, PlaceTwoAndSave, new[] { "show", "wait 3", "show", "look MainMenuButton", "click", "show" })));
         XElement[] saved = Dominoes(game.File_("DominoFreeData/FreeData_2.xml"));
         Assert.Equal(2, saved.Length);
         XElement turned = saved.Single(d => d.Element("prefabTypes").Value == "3");
@@ -48,7 +47,7 @@ public class SaveTests
     public void ASavedFreeLayoutIsListedWithItsThumbnailAndOpensAgain()
     {
         var game = new Game();
-        string[] screens = Game.Screens(game.Run(In(FreeGame, PlaceTwoAndSave, new[] { "show" }, BackToMenu,
+        string[] screens = Game.Screens(game.Run(In(Game.FreeGame, PlaceTwoAndSave, new[] { "show" }, BackToMenu,
             new[] { "look FreeMode", "click", "look SaveGame", "click", "show", "look Slot1", "click", "wait 0.2", "show" })));
         Assert.Contains("\"Pattern_1\"", Game.Line(screens[1], "New Text"));
         Assert.Contains("picture 512x384", Game.Line(screens[1], "ThumbNail"));
@@ -60,7 +59,7 @@ public class SaveTests
     public void ResavingAResumedLayoutRewritesItsOwnFiles()
     {
         var game = new Game();
-        game.Run(In(FreeGame, PlaceTwoAndSave, BackToMenu));
+        game.Run(In(Game.FreeGame, PlaceTwoAndSave, BackToMenu));
         DateTime before = File.GetLastWriteTimeUtc(game.File_("Thumbnails/FreeData_2.png"));
         System.Threading.Thread.Sleep(20);
         game.Run(In(OpenFirstSlot, new[] { "look -2 0 0", "click", "look SaveButton", "click", "wait 0.1" }));
@@ -88,7 +87,7 @@ public class SaveTests
     public void TheSavePopUpsYesSavesBeforeTheMenuLoads()
     {
         var game = new Game();
-        string[] screens = Game.Screens(game.Run(In(FreeGame, new[] { "look 0 0 0", "click", "look MainMenuButton", "click", "look SaveYes", "click", "show", "wait 1", "show" })));
+        string[] screens = Game.Screens(game.Run(In(Game.FreeGame, new[] { "look 0 0 0", "click", "look MainMenuButton", "click", "look SaveYes", "click", "show", "wait 1", "show" })));
         Assert.StartsWith("scene 2", screens[0]);
         Assert.Single(Dominoes(game.File_("DominoFreeData/FreeData_2.xml")));
         Assert.True(File.Exists(game.File_("Thumbnails/FreeData_2.png")));
@@ -99,7 +98,7 @@ public class SaveTests
     public void NewFreeGamesSaveUnderTheNextNumbers()
     {
         var game = new Game();
-        string screen = game.Run(In(FreeGame, PlaceTwoAndSave, BackToMenu, new[] { "look FreeMode", "click" }, Game.NewFreeGame, PlaceTwoAndSave, BackToMenu,
+        string screen = game.Run(In(Game.FreeGame, PlaceTwoAndSave, BackToMenu, new[] { "look FreeMode", "click" }, Game.NewFreeGame, PlaceTwoAndSave, BackToMenu,
             new[] { "look FreeMode", "click", "look SaveGame", "click", "show" }));
         Assert.Equal(new[] { "FreeData_2.xml", "FreeData_3.xml" }, Directory.GetFiles(game.File_("DominoFreeData")).Select(Path.GetFileName).OrderBy(f => f));
         Assert.Equal(2, Game.Lines(screen, "New Text").Length);
