@@ -61,11 +61,11 @@ public class Game
         return screen.Split('\n').Where(l => l.StartsWith(name + " [")).ToArray();
     }
 
-    public string Log { get { return File.ReadAllText(Path.Combine(Data, "Player.log")); } }
+    public string Log { get { return File.ReadAllText(File_("Player.log")); } }
 
     public string Pref(string key)
     {
-        string line = File.ReadAllLines(Path.Combine(Data, "PlayerPrefs.txt")).FirstOrDefault(l => l.StartsWith(key + "="));
+        string line = File.ReadAllLines(File_("PlayerPrefs.txt")).FirstOrDefault(l => l.StartsWith(key + "="));
         return line == null ? null : line.Substring(key.Length + 1);
     }
 
