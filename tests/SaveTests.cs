@@ -10,15 +10,13 @@ public class SaveTests
     static readonly string[] BackToMenu = { "look MainMenuButton", "click", "look MainMenuYes", "click", "wait 1.2" };
     static readonly string[] OpenFirstSlot = { "look FreeMode", "click", "look SaveGame", "click", "look Slot1", "click", "wait 0.2" };
 
-    static string[] In(params string[][] parts) { return Game.Commands(parts); }
-
     static XElement[] Dominoes(string path) { return XDocument.Load(path).Root.Element("Dominos").Elements("Domino").ToArray(); }
 
     [Fact]
     public void SaveWritesTheLayoutAndABlankThumbnail()
     {
         var game = new Game();
-        string[] screens = Game.Screens(game.Run(In(Game.FreeGame, PlaceTwoAndSave, new[] { "show", "wait 3", "show", "look MainMenuButton", "click", "show" })));
+        string[] screens = Game.Screens(game.Run(Game.Commands(Game.FreeGame, PlaceTwoAndSave, new[] { "show", "wait 3", "show", "look MainMenuButton", "click", "show" })));
         XElement[] saved = Dominoes(game.File_("DominoFreeData/FreeData_2.xml"));
         Assert.Equal(2, saved.Length);
         XElement turned = saved.Single(d => d.Element("prefabTypes").Value == "3");
@@ -38,7 +36,7 @@ public class SaveTests
     public void AGuidedSaveWritesItsPatternsFileWithNoThumbnail()
     {
         var game = new Game();
-        game.Run(In(Game.TutorialSkipped, new[] { "look Back", "click", "look GuidedMode", "click", "look Pattern2", "click" }, Game.NewFreeGame, PlaceTwoAndSave));
+        game.Run(Game.Commands(Game.TutorialSkipped, new[] { "look Back", "click", "look GuidedMode", "click", "look Pattern2", "click" }, Game.NewFreeGame, PlaceTwoAndSave));
         Assert.Equal(2, Dominoes(game.File_("DominoGuidedData/GuidedData_2.xml")).Length);
         Assert.False(Directory.Exists(game.File_("Thumbnails")));
     }
@@ -47,7 +45,7 @@ public class SaveTests
     public void ASavedFreeLayoutIsListedWithItsThumbnailAndOpensAgain()
     {
         var game = new Game();
-        string[] screens = Game.Screens(game.Run(In(Game.FreeGame, PlaceTwoAndSave, new[] { "show" }, BackToMenu,
+        string[] screens = Game.Screens(game.Run(Game.Commands(Game.FreeGame, PlaceTwoAndSave, new[] { "show" }, BackToMenu,
             new[] { "look FreeMode", "click", "look SaveGame", "click", "show", "look Slot1", "click", "wait 0.2", "show" })));
         Assert.Contains("\"Pattern_1\"", Game.Line(screens[1], "New Text"));
         Assert.Contains("picture 512x384", Game.Line(screens[1], "ThumbNail"));
@@ -59,10 +57,10 @@ public class SaveTests
     public void ResavingAResumedLayoutRewritesItsOwnFiles()
     {
         var game = new Game();
-        game.Run(In(Game.FreeGame, PlaceTwoAndSave, BackToMenu));
+        game.Run(Game.Commands(Game.FreeGame, PlaceTwoAndSave, BackToMenu));
         DateTime before = File.GetLastWriteTimeUtc(game.File_("Thumbnails/FreeData_2.png"));
         System.Threading.Thread.Sleep(20);
-        game.Run(In(OpenFirstSlot, new[] { "look -2 0 0", "click", "look SaveButton", "click", "wait 0.1" }));
+        game.Run(Game.Commands(OpenFirstSlot, new[] { "look -2 0 0", "click", "look SaveButton", "click", "wait 0.1" }));
         Assert.Equal(3, Dominoes(game.File_("DominoFreeData/FreeData_2.xml")).Length);
         Assert.Equal(new[] { "FreeData_2.xml" }, Directory.GetFiles(game.File_("DominoFreeData")).Select(Path.GetFileName));
         Assert.Equal(new[] { "FreeData_2.png" }, Directory.GetFiles(game.File_("Thumbnails")).Select(Path.GetFileName));
@@ -74,7 +72,7 @@ public class SaveTests
     {
         var game = new Game();
         string[] guided = { "look Back", "click", "look GuidedMode", "click", "look Pattern1", "click" };
-        string[] screens = Game.Screens(game.Run(In(Game.TutorialSkipped, guided, Game.NewFreeGame, PlaceTwoAndSave, BackToMenu,
+        string[] screens = Game.Screens(game.Run(Game.Commands(Game.TutorialSkipped, guided, Game.NewFreeGame, PlaceTwoAndSave, BackToMenu,
             new[] { "look GuidedMode", "click", "look Pattern1", "click", "look SaveGame", "click", "wait 0.2", "show" }, BackToMenu,
             new[] { "look GuidedMode", "click", "look Pattern3", "click", "look SaveGame", "click", "show" })));
         Assert.StartsWith("scene 2", screens[0]);
@@ -87,7 +85,7 @@ public class SaveTests
     public void TheSavePopUpsYesSavesBeforeTheMenuLoads()
     {
         var game = new Game();
-        string[] screens = Game.Screens(game.Run(In(Game.FreeGame, new[] { "look 0 0 0", "click", "look MainMenuButton", "click", "look SaveYes", "click", "show", "wait 1", "show" })));
+        string[] screens = Game.Screens(game.Run(Game.Commands(Game.FreeGame, new[] { "look 0 0 0", "click", "look MainMenuButton", "click", "look SaveYes", "click", "show", "wait 1", "show" })));
         Assert.StartsWith("scene 2", screens[0]);
         Assert.Single(Dominoes(game.File_("DominoFreeData/FreeData_2.xml")));
         Assert.True(File.Exists(game.File_("Thumbnails/FreeData_2.png")));
@@ -98,7 +96,7 @@ public class SaveTests
     public void NewFreeGamesSaveUnderTheNextNumbers()
     {
         var game = new Game();
-        string screen = game.Run(In(Game.FreeGame, PlaceTwoAndSave, BackToMenu, new[] { "look FreeMode", "click" }, Game.NewFreeGame, PlaceTwoAndSave, BackToMenu,
+        string screen = game.Run(Game.Commands(Game.FreeGame, PlaceTwoAndSave, BackToMenu, new[] { "look FreeMode", "click" }, Game.NewFreeGame, PlaceTwoAndSave, BackToMenu,
             new[] { "look FreeMode", "click", "look SaveGame", "click", "show" }));
         Assert.Equal(new[] { "FreeData_2.xml", "FreeData_3.xml" }, Directory.GetFiles(game.File_("DominoFreeData")).Select(Path.GetFileName).OrderBy(f => f));
         Assert.Equal(2, Game.Lines(screen, "New Text").Length);
